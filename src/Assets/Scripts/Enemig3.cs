@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class Enemig3 : MonoBehaviour
+{
+    public gamemanager gamemanager;
+    public float velocitatEnemic;
+    public float cadaver;
+    public GameObject Jugador;
+    public GameObject Exp;
+    public Spawner spawner;
+    public GameObject explosio;
+    public Jugador jugador;
+    public float fuerzaEmpuje = 100f;
+    private bool disparIncrementat;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        spawner = FindObjectOfType<Spawner>();
+        Jugador = GameObject.FindGameObjectWithTag("Player");
+        gamemanager = FindObjectOfType<gamemanager>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Jugador != null)
+        {
+            transform.position = Vector2.MoveTowards(transform.position, Jugador.transform.position, velocitatEnemic * Time.deltaTime);
+        }
+        if (gamemanager.mag)
+        {
+            mort();
+        }
+        if (gamemanager.Enemigs3Morts >= 30 && !disparIncrementat)
+        {
+            velocitatEnemic += 0.2f; // Incrementar velocidad
+            disparIncrementat = true; // Asegurarse de que solo se ejecute una vez
+        }
+    }
+    public void mort()
+    {
+        gamemanager.AumentarPuntuacion(20);
+        gamemanager.Enemigs3Morts++;
+        Instantiate(Exp, new Vector3(transform.position.x, transform.position.y, 40), transform.rotation);
+        GameObject newExplosion = Instantiate(explosio, new Vector3(transform.position.x, transform.position.y, 50), transform.rotation);
+        Destroy(newExplosion, cadaver);
+        Destroy(gameObject);
+    }
+    private void OnTriggerStay2D(Collider2D collision)
+    {
+        if (collision.gameObject.tag == "Bala" || gamemanager.mag)
+        {
+           
+
+            gamemanager.BalaVida();
+            if (gamemanager.balaMorir == true)
+            {
+                Destroy(collision.gameObject);
+                gamemanager.balaMorir = false;
+            }
+            mort();
+        }
+        if(collision.gameObject.tag == "azada" || gamemanager.mag)
+        {
+            mort();
+            gamemanager.AzadaVida();
+        }
+        if (collision.gameObject.tag == "Bordes")
+        {
+            int indexPuntoAleatorio = Random.Range(0, spawner.puntsAparicio.Length);
+
+            // Seleccionar el punto de aparición y posicionar al enemigo
+            Transform puntoAparicion = spawner.puntsAparicio[indexPuntoAleatorio];
+            transform.position = puntoAparicion.position;
+        }
+
+    }
+}
