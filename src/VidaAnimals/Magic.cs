@@ -18,7 +18,7 @@ public class Magic : MonoBehaviour
     void Update()
     {
         // Buscar el objetivo por su etiqueta
-        target = GameObject.FindGameObjectWithTag("tag");
+        target = GameObject.FindGameObjectWithTag(playerTag);
     }
 
     private void OnTriggerStay2D(Collider2D collision)
