@@ -72,6 +72,7 @@ public static class Program
             Debug.LogError(e.InnerException);
         }
         Frames(1);
+        if (UnityEngine.Object.FindObjectOfType<gamemanager>() != gm) Frames(1); // a reloaded scene starts before it shows
         return true;
     }
 
