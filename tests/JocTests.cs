@@ -1,5 +1,6 @@
 // One test per job of the game, then the rules that they rest on. Each starts SampleScene through the example
 // and drives it with the example's commands, frame by frame, with a PlayerPrefs file of its own.
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -9,7 +10,7 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JocTests
+public class JocTests : IDisposable
 {
     gamemanager gm;
 
@@ -18,6 +19,8 @@ public class JocTests
         PlayerPrefs.path = Path.GetTempFileName();
         Application.quitRequested = false;
     }
+
+    public void Dispose() => File.Delete(PlayerPrefs.path);
 
     void Iniciar(bool enemics = true)
     {
