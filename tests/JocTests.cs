@@ -228,6 +228,8 @@ public class JocTests : IDisposable
         Ordre("wait 1");
         Ordre("click Millora1");
         Assert.Equal(1.5f, gm.Jugador.tempsDeRecarrega);
+        Ordre("click Millora1");
+        Assert.Equal(1.485f, gm.Jugador.tempsDeRecarrega, 4);
         Assert.False(gm.upgradeMenu.activeSelf);
         Assert.Equal(1f, Time.timeScale);
         Ordre("click Millora2");
@@ -288,6 +290,10 @@ public class JocTests : IDisposable
         Ordre("wait 6");
         Assert.Equal(x - 1.5f, orbe.transform.position.x, 1);
         Assert.All(enemics, e => Assert.False(e));
+        var tipus = new[] { gm.spawner.Enemies2, gm.spawner.Enemies4, gm.spawner.Enemies4.GetComponent<Enemig4>().Magic.GetComponent<Magic>().prefabEsquelet };
+        for (int i = 0; i < 3; i++) Posar(tipus[i], 12f * (i - 1), i == 1 ? 8f : 0f); // each on a border's trigger
+        Ordre("wait 1");
+        Assert.Equal((1, 2, 4), (gm.Enemigs2Morts, gm.Enemigs3Morts, GameObject.FindGameObjectsWithTag("Bordes").Length));
         Ordre("wait 300");
         Assert.False(gm.mag);
     }
@@ -405,11 +411,11 @@ public class JocTests : IDisposable
     {
         Iniciar(enemics: false);
         gm.Enemigs1Morts = 19;
-        foreach (int healts in new[] { 0, 1, 1 })
+        foreach (var (morts, healts) in new[] { (2, 0), (1, 1), (1, 1) }) // the first two pass the 20th in one frame
         {
-            var e1 = Posar(E1, 5f, 0f);
+            var e1 = Enumerable.Range(0, morts).Select(i => Posar(E1, 5f, i)).ToList();
             Ordre("wait 1");
-            e1.GetComponent<Enemig1>().mort();
+            e1.ForEach(e => e.GetComponent<Enemig1>().mort());
             Ordre("wait 1");
             Assert.Equal(healts, Quants("Healt"));
         }

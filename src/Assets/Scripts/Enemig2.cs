@@ -50,7 +50,7 @@ public class Enemig2 : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Bala" || gamemanager.mag)
+        if (collision.gameObject.tag == "Bala")
         {
             gamemanager.BalaVida();
             if (gamemanager.balaMorir == true)
@@ -60,7 +60,7 @@ public class Enemig2 : MonoBehaviour
             }
             mort();
         }
-        if (collision.gameObject.tag == "azada" || gamemanager.mag)
+        if (collision.gameObject.tag == "azada")
         {
             mort();
             gamemanager.AzadaVida();

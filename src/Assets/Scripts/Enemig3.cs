@@ -49,7 +49,7 @@ public class Enemig3 : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Bala" || gamemanager.mag)
+        if (collision.gameObject.tag == "Bala")
         {
            
 
@@ -61,7 +61,7 @@ public class Enemig3 : MonoBehaviour
             }
             mort();
         }
-        if(collision.gameObject.tag == "azada" || gamemanager.mag)
+        if(collision.gameObject.tag == "azada")
         {
             mort();
             gamemanager.AzadaVida();

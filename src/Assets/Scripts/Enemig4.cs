@@ -57,7 +57,7 @@ public class Enemig4 : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Bala" || gamemanager.mag)
+        if (collision.gameObject.tag == "Bala")
         {
             gamemanager.BalaVida();
             if (gamemanager.balaMorir == true)
@@ -67,7 +67,7 @@ public class Enemig4 : MonoBehaviour
             }
             mort();
         }
-        if (collision.gameObject.tag == "azada" || gamemanager.mag)
+        if (collision.gameObject.tag == "azada")
         {
             mort();
             gamemanager.AzadaVida();

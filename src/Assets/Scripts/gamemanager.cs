@@ -62,6 +62,7 @@ public class gamemanager : MonoBehaviour
     bool complet3 = false;
     bool complet5 = false;
     bool complet9 = false;
+    int index = 0;
     public bool dispararAprop = false;
     public Toggle toggle;
     Resolution[] resoluciones;
@@ -150,7 +151,7 @@ public class gamemanager : MonoBehaviour
         {
             Enemig4Bool = true;
         }
-        if (Enemigs1Morts == donarVidaSumar)
+        if (Enemigs1Morts >= donarVidaSumar)
         {
             donarVidaSumar *= 2;
             donarVida = true;
@@ -252,10 +253,9 @@ public class gamemanager : MonoBehaviour
     }
     public void Millora1()
     {
-        int index = 0;
         if (index < 1)
         {
-            index--;
+            index++;
             Jugador.tempsDeRecarrega -= 0.5f;
         }
         else
