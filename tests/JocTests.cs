@@ -290,8 +290,9 @@ public class JocTests : IDisposable
         Ordre("wait 6");
         Assert.Equal(x - 1.5f, orbe.transform.position.x, 1);
         Assert.All(enemics, e => Assert.False(e));
-        var tipus = new[] { gm.spawner.Enemies2, gm.spawner.Enemies4, gm.spawner.Enemies4.GetComponent<Enemig4>().Magic.GetComponent<Magic>().prefabEsquelet };
-        for (int i = 0; i < 3; i++) Posar(tipus[i], 12f * (i - 1), i == 1 ? 8f : 0f); // each on a border's trigger
+        Posar(gm.spawner.Enemies2, -12f, 0f); // each on a border's trigger
+        Posar(gm.spawner.Enemies4, 0f, 8f);
+        Posar(gm.spawner.Enemies4.GetComponent<Enemig4>().Magic.GetComponent<Magic>().prefabEsquelet, 12f, 0f);
         Ordre("wait 1");
         Assert.Equal((1, 2, 4), (gm.Enemigs2Morts, gm.Enemigs3Morts, GameObject.FindGameObjectsWithTag("Bordes").Length));
         Ordre("wait 300");
