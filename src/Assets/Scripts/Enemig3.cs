@@ -11,7 +11,7 @@ public class Enemig3 : MonoBehaviour
     public GameObject explosio;
     public Jugador jugador;
     public float fuerzaEmpuje = 100f;
-    private bool disparIncrementat;
+    private bool velocidadIncrementada;
 
     // Start is called before the first frame update
     void Start()
@@ -32,10 +32,10 @@ public class Enemig3 : MonoBehaviour
         {
             mort();
         }
-        if (gamemanager.Enemigs3Morts >= 30 && !disparIncrementat)
+        if (gamemanager.Enemigs3Morts >= 30 && !velocidadIncrementada)
         {
             velocitatEnemic += 0.2f; // Incrementar velocidad
-            disparIncrementat = true; // Asegurarse de que solo se ejecute una vez
+            velocidadIncrementada = true; // Asegurarse de que solo se ejecute una vez
         }
     }
     public void mort()

@@ -14,7 +14,7 @@ public class Enemig4 : MonoBehaviour
     public float vidaActual;
     public float vidaMaxima;
     public GameObject barraVidaPrefab;
-    private bool disparIncrementat;
+    private bool velocidadIncrementada;
     private GameObject barraVida;
     void Start()
     {
@@ -36,10 +36,10 @@ public class Enemig4 : MonoBehaviour
             mort();
         }
         Magic.SetActive(true);
-        if (gamemanager.Enemigs3Morts >= 30 && !disparIncrementat)
+        if (gamemanager.Enemigs3Morts >= 30 && !velocidadIncrementada)
         {
             velocitatEnemic += 0.4f; // Incrementar velocidad
-            disparIncrementat = true; // Asegurarse de que solo se ejecute una vez
+            velocidadIncrementada = true; // Asegurarse de que solo se ejecute una vez
         }
     }
     public void mort()
