@@ -17,7 +17,7 @@ public class Jugador : MonoBehaviour
 
     private float tempsComptat1;
 
-    private bool uno = false;
+    private bool jaMort = false;
 
     private Animator AnimatorController;
     public bool movimientoBloqueado = false;
@@ -37,9 +37,9 @@ public class Jugador : MonoBehaviour
         if (movimientoBloqueado==false)
         {
             Moure();
-            if (gamemanager.JugadorMort && uno == false)
+            if (gamemanager.JugadorMort && jaMort == false)
             {
-                uno = true;
+                jaMort = true;
                 Destroy(gameObject);
                 Instantiate(aniMort, transform.position, transform.rotation);
 
