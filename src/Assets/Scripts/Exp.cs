@@ -26,8 +26,6 @@ public class Exp : MonoBehaviour
         }
         if (GameObject.FindGameObjectWithTag("Player"))
         {
-            float distancia = Vector3.Distance(transform.position, Jugador.transform.position);
-
             // Calcular la dirección hacia el jugador
             Vector3 direccion = (Jugador.transform.position - transform.position).normalized;
                 if(gamemanager.mag == true)

@@ -111,7 +111,6 @@ public class gamemanager : MonoBehaviour
 
         vidaIMG.fillAmount = vidaActual/ vidaMaxima;
         ExperienciaIMG.fillAmount = Experiencia / experienciaMaxima;
-        float areaMaxima = PlayerPrefs.GetInt("yo");
 
         if (vidaActual <= 100) 
         {
