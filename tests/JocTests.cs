@@ -1,4 +1,4 @@
-// One test per job of the game, then the rules that they rest on. Each starts SampleScene through the example
+// One test per thing the game does, then the rules that they rest on. Each starts SampleScene through the example
 // and drives it with the example's commands, frame by frame, with a PlayerPrefs file of its own.
 using System;
 using System.IO;
@@ -40,7 +40,7 @@ public class JocTests : IDisposable
     GameObject Orbe => E1.GetComponent<Enemig1>().Exp;
 
     [Fact]
-    public void Job01_StartShowsTheRecordTheScreenAndTheSavedResolution()
+    public void StartShowsTheRecordTheScreenAndTheSavedResolution()
     {
         PlayerPrefs.SetInt("record", 77);
         PlayerPrefs.SetInt("numeroResolucion", 1);
@@ -58,7 +58,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job02_ThePlayerMovesRunsAndTheCameraFollows()
+    public void ThePlayerMovesRunsAndTheCameraFollows()
     {
         Iniciar();
         var camera = Object.FindObjectOfType<CameraFollow>().transform;
@@ -72,7 +72,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job03_AutoFireAimsAtTheNearestEnemyAndOnlyWhenThereIsOne()
+    public void AutoFireAimsAtTheNearestEnemyAndOnlyWhenThereIsOne()
     {
         Iniciar(enemics: false);
         gm.dispararAprop = true;
@@ -86,7 +86,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job04_WavesKeepTheirCapsRefillAndBringE2AndE4()
+    public void WavesKeepTheirCapsRefillAndBringE2AndE4()
     {
         Iniciar();
         gm.dispararAprop = false;
@@ -109,7 +109,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job05_EnemiesChaseShootSpeedUpAndComeBackFromTheBorders()
+    public void EnemiesChaseShootSpeedUpAndComeBackFromTheBorders()
     {
         Iniciar(enemics: false);
         var e1 = Posar(E1, 6f, 0f);
@@ -131,7 +131,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job06_BulletsKillScoreCountExplodeAndDropOrbs()
+    public void BulletsKillScoreCountExplodeAndDropOrbs()
     {
         Iniciar(enemics: false);
         var e1 = Posar(E1, 4f, 0f);
@@ -151,7 +151,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job07_DamageThenDeathShowsGameOverAndSavesABeatenRecord()
+    public void DamageThenDeathShowsGameOverAndSavesABeatenRecord()
     {
         Iniciar(enemics: false);
         Posar(gm.enemig2.proyectilPrefab, 0f, 0f);
@@ -187,7 +187,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job08_OrbsGiveExperienceAndAFullBarLevelsUpAndPauses()
+    public void OrbsGiveExperienceAndAFullBarLevelsUpAndPauses()
     {
         Iniciar(enemics: false);
         var orbe = Posar(Orbe, 3f, 0f);
@@ -221,7 +221,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job09_UpgradesChangeTheGameAndResume()
+    public void UpgradesChangeTheGameAndResume()
     {
         Iniciar(enemics: false);
         gm.Experiencia = 100f;
@@ -243,7 +243,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job10_TheHoeOrbitsKillsAndComesBackAfterBreaking()
+    public void TheHoeOrbitsKillsAndComesBackAfterBreaking()
     {
         Iniciar(enemics: false);
         gm.Millora2();
@@ -269,7 +269,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job11_HealthRefillsAndMagicKillsEveryEnemyForAWhile()
+    public void HealthRefillsAndMagicKillsEveryEnemyForAWhile()
     {
         Iniciar();
         gm.dispararAprop = false;
@@ -300,7 +300,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job12_BossMagicFollowsThePlayerAndRaisesSkeletonsFromGraves()
+    public void BossMagicFollowsThePlayerAndRaisesSkeletonsFromGraves()
     {
         Iniciar(enemics: false);
         var magic = gm.spawner.Enemies4.GetComponent<Enemig4>().Magic;
@@ -317,7 +317,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job13_BordersDestroyBulletsOfBothSidesAndEnemigP()
+    public void BordersDestroyBulletsOfBothSidesAndEnemigP()
     {
         Iniciar(enemics: false);
         var bala = Posar(gm.Jugador.prefabBala, 12f, 0f);
@@ -332,7 +332,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job14_PauseMenuPausesResumesReloadsAndQuits()
+    public void PauseMenuPausesResumesReloadsAndQuits()
     {
         Iniciar();
         Ordre("key Escape");
@@ -372,7 +372,7 @@ public class JocTests : IDisposable
     }
 
     [Fact]
-    public void Job15_DisplaySettingsApplyAndTheResolutionIsKeptForTheNextStart()
+    public void DisplaySettingsApplyAndTheResolutionIsKeptForTheNextStart()
     {
         Iniciar();
         Ordre("click ActivarPantallaCompleta false");
